@@ -367,6 +367,10 @@ namespace IxteRen
 
         protected override void Draw(GameTime gameTime)
         {
+            // The components draw the scene into the render target first; it is then drawn to the
+            // screen below.
+            base.Draw(gameTime);
+
             GraphicsDevice.SetRenderTarget(null);
             GraphicsDevice.Clear(clearColor);
 
@@ -406,8 +410,6 @@ namespace IxteRen
             // the 480x640 scene keeps its aspect ratio with bars on the unused sides. PointClamp
             // keeps the pixel art sharp instead of blurred when scaled.
             spriteBatch.End();
-            
-            base.Draw(gameTime);
         }
 
         #endregion
