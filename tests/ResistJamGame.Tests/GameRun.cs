@@ -33,6 +33,8 @@ namespace IxteRen.Tests
             else
                 File.WriteAllText("settings.txt", settings);
             Game = new ResistJamGame();
+            // One update of 1/60 s per frame, however long the frame takes here.
+            Game.MaxElapsedTime = Game.TargetElapsedTime;
             keys.Clear();
             Game.RunOneFrame();
         }
