@@ -1310,10 +1310,11 @@ namespace IxteRen
             if(activeSpriteAnimation != null)
                 game.Components.Remove(activeSpriteAnimation[animationFrame]);
 
-            // Shots are shut down from the end of the list backwards. They are not removed from
-            // game.Components here, unlike in HandleShots.
+            // Shots are shut down from the end of the list backwards and removed from
+            // game.Components, as in HandleShots.
             for (int i = cigarettePackShots.Count - 1; i >= 0; i--)
             {
+                game.Components.Remove(cigarettePackShots[i]);
                 cigarettePackShots[i].Shutdown();
                 cigarettePackShots[i] = null;
                 cigarettePackShots.RemoveAt(i);
@@ -1321,6 +1322,7 @@ namespace IxteRen
 
             for (int i = cashStackShots.Count - 1; i >= 0; i--)
             {
+                game.Components.Remove(cashStackShots[i]);
                 cashStackShots[i].Shutdown();
                 cashStackShots[i] = null;
                 cashStackShots.RemoveAt(i);
