@@ -43,8 +43,7 @@ namespace IxteRen.Tests
             using (var run = new GameRun())
             {
                 ResistJamGame game = run.Game;
-                run.Press(Keys.Down);
-                run.Press(Keys.Right);
+                run.EnterLevel();
                 StaticTurret turret = run.All<StaticTurret>().First();
                 game.PlayerCharacter.MapPosition = turret.MapPosition - new Vector2(0, 96);
                 Assert.True(run.Until(() => run.All<EnemyShot>().Any(), 5));

@@ -66,11 +66,17 @@ namespace IxteRen.Tests
             return condition();
         }
 
-        /// <summary>Title, info screen, then the level, up to the end of its get-ready phase.</summary>
-        public void StartLevel()
+        /// <summary>From the title through the info screen into level 1, at its get-ready phase.</summary>
+        public void EnterLevel()
         {
             Press(Keys.Down);
             Press(Keys.Right);
+        }
+
+        /// <summary>Enters level 1 and waits out its get-ready phase.</summary>
+        public void StartLevel()
+        {
+            EnterLevel();
             Assert.True(Until(() => !Game.IngameUI.IsLevelStarting, 300));
         }
 

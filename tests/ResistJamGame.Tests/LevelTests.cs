@@ -39,8 +39,7 @@ namespace IxteRen.Tests
         {
             using (var run = new GameRun())
             {
-                run.Press(Keys.Down);
-                run.Press(Keys.Right);
+                run.EnterLevel();
                 PlayerCharacter swimmer = run.Game.PlayerCharacter;
                 Vector2 start = swimmer.MapPosition;
                 run.Frames(60, Keys.W);
