@@ -381,10 +381,10 @@ namespace IxteRen
             // Determine Best Fit
             int drawX, drawY, drawWidth, drawHeight;
             // Letterboxing rule: the fixed 480x640 scene is scaled by one ratio and centred. A
-            // wide window (width >= height) is fitted to its height. For example, a 1920x1080
+            // window at least 3:4 wide is fitted to its height. For example, a 1920x1080
             // window gives ratio 1080/640 = 1.6875, a draw size of 810x1080, and an offset of
             // (960-405, 540-540) = (555, 0).
-            if (Window.ClientBounds.Width >= Window.ClientBounds.Height)
+            if (Window.ClientBounds.Width * 640 >= Window.ClientBounds.Height * 480)
             {
                 // Draw relative to height
                 float resizeRatio = ((float)Window.ClientBounds.Height / 640);

@@ -183,8 +183,8 @@ namespace IxteRen
             // A missing or unreadable file throws here, and the layer keeps its previous TileNrs.
             string layerString = System.IO.File.ReadAllText(filename);
 
-            //Remove cariage return and linefeed, replace with comma
-            layerString = layerString.Replace("\r\n", ",");
+            //Remove cariage return and linefeed, or a linefeed alone, replace with comma
+            layerString = layerString.Replace("\r\n", ",").Replace("\n", ",");
             // Empty entries are dropped, so a trailing comma or blank line adds no tile; the array
             // length follows the file, not layerWidth times layerHeight.
             string[] layerTileStrings = layerString.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);

@@ -15,10 +15,11 @@ namespace IxteRen.Tests
                 var bar = new Color(0.1f, 0.1f, 0.1f);
                 var manager = (GraphicsDeviceManager)run.Game.Services.GetService(typeof(IGraphicsDeviceManager));
 
-                // 800x400 is fitted to its height: a 300x400 scene at x 250; 300x800 to its width:
-                // a 300x400 scene at y 200.
+                // 800x400 is fitted to its height: a 300x400 scene at x 250; so is 500x600, a
+                // 450x600 scene at x 25; 300x800 to its width: a 300x400 scene at y 200.
                 foreach (var (width, height, scene) in new[] {
                     (800, 400, new Rectangle(250, 0, 300, 400)),
+                    (500, 600, new Rectangle(25, 0, 450, 600)),
                     (300, 800, new Rectangle(0, 200, 300, 400)) })
                 {
                     manager.PreferredBackBufferWidth = width;

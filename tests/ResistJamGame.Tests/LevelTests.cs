@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -31,6 +32,13 @@ namespace IxteRen.Tests
                 Assert.Equal(new[] { Cell(6, 30), Cell(3, 70) }, run.All<GunBoat>().Select(b => b.MapPosition));
                 Assert.Equal(new[] { Cell(4, 38), Cell(6, 80) }, run.All<StaticGunBoat>().Select(b => b.MapPosition));
                 Assert.Equal(3, run.All<WoodenLog>().Count());
+
+                // The same layer saved with linefeeds alone reads the same tiles.
+                int[] tiles = map.FgLayer.TileNrs;
+                string linefeeds = Path.Combine(Path.GetTempPath(), "pote_level1_fg_lf.csv");
+                File.WriteAllText(linefeeds, File.ReadAllText("Levels/pote_level1_fg.csv").Replace("\r\n", "\n"));
+                map.FgLayer.LoadTileMapLayer(linefeeds);
+                Assert.Equal(tiles, map.FgLayer.TileNrs);
             }
         }
 
