@@ -136,7 +136,7 @@ namespace IxteRen
 
             /// create the idle sprites
             /// idle sprite NORTH
-            idle_N_Sprites = new MapSprite[5];
+            idle_N_Sprites = new MapSprite[animationFrames];
 
             idle_N_Sprites[0] = new MapSprite(game);
             idle_N_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -179,7 +179,7 @@ namespace IxteRen
             idle_N_Sprites[4].DrawOrder = 3;
             
             // idle sprite NORTH EAST
-            idle_NE_Sprites = new MapSprite[5];
+            idle_NE_Sprites = new MapSprite[animationFrames];
 
             idle_NE_Sprites[0] = new MapSprite(game);
             idle_NE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -222,7 +222,7 @@ namespace IxteRen
             idle_NE_Sprites[4].DrawOrder = 3;
 
             // idle sprite EAST
-            idle_E_Sprites = new MapSprite[5];
+            idle_E_Sprites = new MapSprite[animationFrames];
 
             idle_E_Sprites[0] = new MapSprite(game);
             idle_E_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -265,7 +265,7 @@ namespace IxteRen
             idle_E_Sprites[4].DrawOrder = 3;
             
             // idle sprite SOUTH EAST
-            idle_SE_Sprites = new MapSprite[5];
+            idle_SE_Sprites = new MapSprite[animationFrames];
 
             idle_SE_Sprites[0] = new MapSprite(game);
             idle_SE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -308,7 +308,7 @@ namespace IxteRen
             idle_SE_Sprites[4].DrawOrder = 3;
 
             // idle sprite SOUTH
-            idle_S_Sprites = new MapSprite[5];
+            idle_S_Sprites = new MapSprite[animationFrames];
 
             idle_S_Sprites[0] = new MapSprite(game);
             idle_S_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -351,7 +351,7 @@ namespace IxteRen
             idle_S_Sprites[4].DrawOrder = 3;
             
             // idle sprite SOUTH WEST
-            idle_SW_Sprites = new MapSprite[5];
+            idle_SW_Sprites = new MapSprite[animationFrames];
 
             idle_SW_Sprites[0] = new MapSprite(game);
             idle_SW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -394,7 +394,7 @@ namespace IxteRen
             idle_SW_Sprites[4].DrawOrder = 3;
 
             // idle sprite WEST
-            idle_W_Sprites = new MapSprite[5];
+            idle_W_Sprites = new MapSprite[animationFrames];
 
             idle_W_Sprites[0] = new MapSprite(game);
             idle_W_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -437,7 +437,7 @@ namespace IxteRen
             idle_W_Sprites[4].DrawOrder = 3;
             
             // idle sprite NORTH WEST
-            idle_NW_Sprites = new MapSprite[5];
+            idle_NW_Sprites = new MapSprite[animationFrames];
 
             idle_NW_Sprites[0] = new MapSprite(game);
             idle_NW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -488,7 +488,7 @@ namespace IxteRen
             #region SWIM FORWARD SPRITES
 
             /// create the forward sprite NORTH
-            swim_Forward_N_Sprites = new MapSprite[5];
+            swim_Forward_N_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_N_Sprites[0] = new MapSprite(game);
             swim_Forward_N_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -531,7 +531,7 @@ namespace IxteRen
             swim_Forward_N_Sprites[4].DrawOrder = 3;
 
             // forward sprite NORTH EAST
-            swim_Forward_NE_Sprites = new MapSprite[5];
+            swim_Forward_NE_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_NE_Sprites[0] = new MapSprite(game);
             swim_Forward_NE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -574,7 +574,7 @@ namespace IxteRen
             swim_Forward_NE_Sprites[4].DrawOrder = 3;
 
             // forward sprite EAST
-            swim_Forward_E_Sprites = new MapSprite[5];
+            swim_Forward_E_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_E_Sprites[0] = new MapSprite(game);
             swim_Forward_E_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -617,7 +617,7 @@ namespace IxteRen
             swim_Forward_E_Sprites[4].DrawOrder = 3;
             
             // forward sprite SOUTH EAST
-            swim_Forward_SE_Sprites = new MapSprite[5];
+            swim_Forward_SE_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_SE_Sprites[0] = new MapSprite(game);
             swim_Forward_SE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -660,7 +660,7 @@ namespace IxteRen
             swim_Forward_SE_Sprites[4].DrawOrder = 3;
 
             // forward sprite SOUTH
-            swim_Forward_S_Sprites = new MapSprite[5];
+            swim_Forward_S_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_S_Sprites[0] = new MapSprite(game);
             swim_Forward_S_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -703,7 +703,7 @@ namespace IxteRen
             swim_Forward_S_Sprites[4].DrawOrder = 3;
             
             // forward sprite SOUTH WEST
-            swim_Forward_SW_Sprites = new MapSprite[5];
+            swim_Forward_SW_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_SW_Sprites[0] = new MapSprite(game);
             swim_Forward_SW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -746,7 +746,7 @@ namespace IxteRen
             swim_Forward_SW_Sprites[4].DrawOrder = 3;
 
             // forward sprite WEST
-            swim_Forward_W_Sprites = new MapSprite[5];
+            swim_Forward_W_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_W_Sprites[0] = new MapSprite(game);
             swim_Forward_W_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -789,7 +789,7 @@ namespace IxteRen
             swim_Forward_W_Sprites[4].DrawOrder = 3;
 
             // forward sprite NORTH WEST
-            swim_Forward_NW_Sprites = new MapSprite[5];
+            swim_Forward_NW_Sprites = new MapSprite[animationFrames];
 
             swim_Forward_NW_Sprites[0] = new MapSprite(game);
             swim_Forward_NW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -839,7 +839,7 @@ namespace IxteRen
             #region SWIM BACKWARDS
 
             /// create the Swim BACKWARDS sprite NORTH
-            swim_Backwards_N_Sprites = new MapSprite[5];
+            swim_Backwards_N_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_N_Sprites[0] = new MapSprite(game);
             swim_Backwards_N_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -882,7 +882,7 @@ namespace IxteRen
             swim_Backwards_N_Sprites[4].DrawOrder = 3;
 
             // backwards sprite NORTH EAST
-            swim_Backwards_NE_Sprites = new MapSprite[5];
+            swim_Backwards_NE_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_NE_Sprites[0] = new MapSprite(game);
             swim_Backwards_NE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -925,7 +925,7 @@ namespace IxteRen
             swim_Backwards_NE_Sprites[4].DrawOrder = 3;
 
             // backwards sprite EAST
-            swim_Backwards_E_Sprites = new MapSprite[5];
+            swim_Backwards_E_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_E_Sprites[0] = new MapSprite(game);
             swim_Backwards_E_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -968,7 +968,7 @@ namespace IxteRen
             swim_Backwards_E_Sprites[4].DrawOrder = 3;
 
             // backwards sprite SOUTH EAST
-            swim_Backwards_SE_Sprites = new MapSprite[5];
+            swim_Backwards_SE_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_SE_Sprites[0] = new MapSprite(game);
             swim_Backwards_SE_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -1011,7 +1011,7 @@ namespace IxteRen
             swim_Backwards_SE_Sprites[4].DrawOrder = 3;
 
             // backwards sprite SOUTH
-            swim_Backwards_S_Sprites = new MapSprite[5];
+            swim_Backwards_S_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_S_Sprites[0] = new MapSprite(game);
             swim_Backwards_S_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -1054,7 +1054,7 @@ namespace IxteRen
             swim_Backwards_S_Sprites[4].DrawOrder = 3;
 
             // backwards sprite SOUTH WEST
-            swim_Backwards_SW_Sprites = new MapSprite[5];
+            swim_Backwards_SW_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_SW_Sprites[0] = new MapSprite(game);
             swim_Backwards_SW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -1097,7 +1097,7 @@ namespace IxteRen
             swim_Backwards_SW_Sprites[4].DrawOrder = 3;
 
             // backwards sprite WEST
-            swim_Backwards_W_Sprites = new MapSprite[5];
+            swim_Backwards_W_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_W_Sprites[0] = new MapSprite(game);
             swim_Backwards_W_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -1140,7 +1140,7 @@ namespace IxteRen
             swim_Backwards_W_Sprites[4].DrawOrder = 3;
 
             // backwards sprite NORTH WEST
-            swim_Backwards_NW_Sprites = new MapSprite[5];
+            swim_Backwards_NW_Sprites = new MapSprite[animationFrames];
 
             swim_Backwards_NW_Sprites[0] = new MapSprite(game);
             swim_Backwards_NW_Sprites[0].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
@@ -1282,7 +1282,6 @@ namespace IxteRen
             activeSpriteAnimation[animationFrame].MapPosition = MapPosition;
             
             /// verify scrolling boundaries
-            int halfOfScreenHeight = game.Window.ClientBounds.Height / 2;
             // Vertical scrolling is enabled only while the swimmer is below the map centre,
             // measured in pixels.
             if ((int)(MapPosition.Y - game.MapCenterPixels.Y) > 0)
@@ -1809,10 +1808,10 @@ namespace IxteRen
                 collisionCheckTiles[i] = game.TileMap.FgLayer.GetTileNrFromPixels((int)collisionCheckMapPosition.X, (int)collisionCheckMapPosition.Y);
 
                 bool possibleCollision = true;
-                // A probe counts as free when it lands on an empty cell (-1) or on tile 2, the
-                // tile HandleSpecialTilesCheck treats as the level finish. Any other tile number
+                // A probe counts as free when it lands on an empty cell (-1) or on the Finish tile,
+                // which HandleSpecialTilesCheck treats as the level finish. Any other tile number
                 // blocks, so the finish tile never stops the swimmer.
-                if (collisionCheckTiles[i] == -1 || collisionCheckTiles[i] == 2)
+                if (collisionCheckTiles[i] == -1 || collisionCheckTiles[i] == (int)TileIndices.Finish)
                 {
                     possibleCollision = false;
                 }
@@ -1964,7 +1963,7 @@ namespace IxteRen
 
             // The IsLevelEnding guard makes the stage-clear sound and the level end start only
             // once, even while the swimmer stays on the tile.
-            if (currTileNr == 2 && !game.IngameUI.IsLevelEnding)
+            if (currTileNr == (int)TileIndices.Finish && !game.IngameUI.IsLevelEnding)
             {
                 game.StageClear3.Play();
                 game.IngameUI.StartLevelEndHandling();
