@@ -69,64 +69,64 @@ namespace IxteRen
             cashStackSprites[0].Dimensions = new int[] { 16, 16 };
             cashStackSprites[0].SourceRect = new Rectangle(336, 16, 16, 16);
             cashStackSprites[0].TintColor = Color.White;
-            cashStackSprites[0].UpdateOrder = 2;
-            cashStackSprites[0].DrawOrder = 3;
+            cashStackSprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[1] = new MapSprite(game);
             cashStackSprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[1].Dimensions = new int[] { 16, 16 };
             cashStackSprites[1].SourceRect = new Rectangle(352, 16, 16, 16);
             cashStackSprites[1].TintColor = Color.White;
-            cashStackSprites[1].UpdateOrder = 2;
-            cashStackSprites[1].DrawOrder = 3;
+            cashStackSprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[2] = new MapSprite(game);
             cashStackSprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[2].Dimensions = new int[] { 16, 16 };
             cashStackSprites[2].SourceRect = new Rectangle(368, 16, 16, 16);
             cashStackSprites[2].TintColor = Color.White;
-            cashStackSprites[2].UpdateOrder = 2;
-            cashStackSprites[2].DrawOrder = 3;
+            cashStackSprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[3] = new MapSprite(game);
             cashStackSprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[3].Dimensions = new int[] { 16, 16 };
             cashStackSprites[3].SourceRect = new Rectangle(384, 16, 16, 16);
             cashStackSprites[3].TintColor = Color.White;
-            cashStackSprites[3].UpdateOrder = 2;
-            cashStackSprites[3].DrawOrder = 3;
+            cashStackSprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[4] = new MapSprite(game);
             cashStackSprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[4].Dimensions = new int[] { 16, 16 };
             cashStackSprites[4].SourceRect = new Rectangle(400, 16, 16, 16);
             cashStackSprites[4].TintColor = Color.White;
-            cashStackSprites[4].UpdateOrder = 2;
-            cashStackSprites[4].DrawOrder = 3;
+            cashStackSprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[5] = new MapSprite(game);
             cashStackSprites[5].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[5].Dimensions = new int[] { 16, 16 };
             cashStackSprites[5].SourceRect = new Rectangle(416, 16, 16, 16);
             cashStackSprites[5].TintColor = Color.White;
-            cashStackSprites[5].UpdateOrder = 2;
-            cashStackSprites[5].DrawOrder = 3;
+            cashStackSprites[5].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[5].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[6] = new MapSprite(game);
             cashStackSprites[6].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[6].Dimensions = new int[] { 16, 16 };
             cashStackSprites[6].SourceRect = new Rectangle(432, 16, 16, 16);
             cashStackSprites[6].TintColor = Color.White;
-            cashStackSprites[6].UpdateOrder = 2;
-            cashStackSprites[6].DrawOrder = 3;
+            cashStackSprites[6].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[6].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             cashStackSprites[7] = new MapSprite(game);
             cashStackSprites[7].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             cashStackSprites[7].Dimensions = new int[] { 16, 16 };
             cashStackSprites[7].SourceRect = new Rectangle(448, 16, 16, 16);
             cashStackSprites[7].TintColor = Color.White;
-            cashStackSprites[7].UpdateOrder = 2;
-            cashStackSprites[7].DrawOrder = 3;
+            cashStackSprites[7].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            cashStackSprites[7].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
         }
 
 

@@ -49,8 +49,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(336, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.NE)
             {
@@ -58,8 +58,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(352, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.E)
             {
@@ -67,8 +67,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(368, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.SE)
             {
@@ -76,8 +76,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(384, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.S)
             {
@@ -85,8 +85,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(400, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.SW)
             {
@@ -94,8 +94,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(416, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else if (Heading == ResistJamGame.UnitHeading.W)
             {
@@ -103,8 +103,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(432, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
             else
             {
@@ -112,8 +112,8 @@ namespace IxteRen
                 cigarettePackSprite.Dimensions = new int[] { 16, 16 };
                 cigarettePackSprite.SourceRect = new Rectangle(448, 0, 16, 16);
                 cigarettePackSprite.TintColor = Color.White;
-                cigarettePackSprite.UpdateOrder = 2;
-                cigarettePackSprite.DrawOrder = 3;
+                cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             }
         }
 

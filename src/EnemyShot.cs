@@ -42,8 +42,8 @@ namespace IxteRen
                 enemyShotSprites[i].Dimensions = new int[] { 5, 5 };
                 enemyShotSprites[i].SourceRect = new Rectangle(32 + (i * 5), 0, 5, 5);
                 enemyShotSprites[i].TintColor = Color.White;
-                enemyShotSprites[i].UpdateOrder = 2;
-                enemyShotSprites[i].DrawOrder = 3;
+                enemyShotSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                enemyShotSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 enemyShotSprites[i].Visible = false;
             }
             // animationFrame is still 0 here, so the first frame starts visible.

@@ -38,8 +38,8 @@ namespace IxteRen
                 // Frame i is at x = i*16; frame 15 ends at x 256.
                 explosionPuffSprites[i].SourceRect = new Rectangle(i * 16, 624, 16, 16);
                 explosionPuffSprites[i].TintColor = Color.White;
-                explosionPuffSprites[i].UpdateOrder = 2;
-                explosionPuffSprites[i].DrawOrder = 3;
+                explosionPuffSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                explosionPuffSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 explosionPuffSprites[i].Visible = false;
             }
         }

@@ -62,8 +62,8 @@ namespace IxteRen {
                 this.bodySprites[i].Dimensions = new int[] { 48, 48 };
                 this.bodySprites[i].SourceRect = new Rectangle(i * 48, 880, 48, 48);
                 this.bodySprites[i].TintColor = Color.White;
-                this.bodySprites[i].UpdateOrder = 2;
-                this.bodySprites[i].DrawOrder = 3;
+                this.bodySprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                this.bodySprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 this.bodySprites[i].Visible = false;
             }
             this.turretSprites = new MapSprite[this.maxAnimationFrames];
@@ -73,9 +73,9 @@ namespace IxteRen {
                 this.turretSprites[i].Dimensions = new int[] { 48, 48 };
                 this.turretSprites[i].SourceRect = new Rectangle(i * 48, 928, 48, 48);
                 this.turretSprites[i].TintColor = Color.White;
-                this.turretSprites[i].UpdateOrder = 2;
-                // Turret draws above the hull (4 over 3).
-                this.turretSprites[i].DrawOrder = 4;
+                this.turretSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                // Turret draws above the hull (SpritesTop over SpritesBottom).
+                this.turretSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesTop;
                 this.turretSprites[i].Visible = false;
             }
             this.bodySprites[this.bodyAnimationFrame].Visible = true;

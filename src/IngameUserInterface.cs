@@ -62,32 +62,32 @@ namespace IxteRen
             cigarettePackSprite.Dimensions = new int[] { 22, 32 };
             cigarettePackSprite.SourceRect = new Rectangle(224, 0, 22, 32);
             cigarettePackSprite.TintColor = Color.White;
-            cigarettePackSprite.UpdateOrder = 3;
-            cigarettePackSprite.DrawOrder = 5;
+            cigarettePackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            cigarettePackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             cashStackSprite = new ScreenSprite(game);
             cashStackSprite.ScreenPosition = new Vector2(0f, 0f);
             cashStackSprite.Dimensions = new int[] { 34, 32 };
             cashStackSprite.SourceRect = new Rectangle(248, 0, 34, 32);
             cashStackSprite.TintColor = Color.White;
-            cashStackSprite.UpdateOrder = 3;
-            cashStackSprite.DrawOrder = 5;
+            cashStackSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            cashStackSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             cigarettePackBarSprite = new ScreenSprite(game);
             cigarettePackBarSprite.ScreenPosition = new Vector2(0f, 0f);
             cigarettePackBarSprite.Dimensions = new int[] { 48, 16 };
             cigarettePackBarSprite.SourceRect = new Rectangle(283, 0, 48, 16);
             cigarettePackBarSprite.TintColor = Color.White;
-            cigarettePackBarSprite.UpdateOrder = 3;
-            cigarettePackBarSprite.DrawOrder = 5;
+            cigarettePackBarSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            cigarettePackBarSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             cashStackBarSprite = new ScreenSprite(game);
             cashStackBarSprite.ScreenPosition = new Vector2(0f, 0f);
             cashStackBarSprite.Dimensions = new int[] { 48, 16 };
             cashStackBarSprite.SourceRect = new Rectangle(283, 16, 48, 16);
             cashStackBarSprite.TintColor = Color.White;
-            cashStackBarSprite.UpdateOrder = 3;
-            cashStackBarSprite.DrawOrder = 5;
+            cashStackBarSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            cashStackBarSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             pausedSprite = new ScreenSprite(game);
             pausedSprite.ScreenPosition = new Vector2(184f, 296f);
@@ -96,24 +96,24 @@ namespace IxteRen
             // in Update.
             pausedSprite.SourceRect = new Rectangle(912, 304, 112, 80);
             pausedSprite.TintColor = Color.White;
-            pausedSprite.UpdateOrder = 3;
-            pausedSprite.DrawOrder = 5;
+            pausedSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            pausedSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             playerHealthSprite = new ScreenSprite(game);
             playerHealthSprite.ScreenPosition = new Vector2(0f, 0f);
             playerHealthSprite.Dimensions = new int[] { 61, 16 };
             playerHealthSprite.SourceRect = new Rectangle(624, 368, 61, 16);
             playerHealthSprite.TintColor = Color.White;
-            playerHealthSprite.UpdateOrder = 3;
-            playerHealthSprite.DrawOrder = 5;
+            playerHealthSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            playerHealthSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             levelTextSprite = new ScreenSprite(game);
             levelTextSprite.ScreenPosition = new Vector2(0f, 0f);
             levelTextSprite.Dimensions = new int[] { 37, 16 };
             levelTextSprite.SourceRect = new Rectangle(584, 368, 37, 16);
             levelTextSprite.TintColor = Color.White;
-            levelTextSprite.UpdateOrder = 3;
-            levelTextSprite.DrawOrder = 5;
+            levelTextSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            levelTextSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             levelNrSprite = new ScreenSprite(game);
             levelNrSprite.ScreenPosition = new Vector2(0f, 0f);
@@ -135,16 +135,16 @@ namespace IxteRen
                 levelNrSprite.SourceRect = new Rectangle(124, 0, 14, 16);
             }
             levelNrSprite.TintColor = Color.White;
-            levelNrSprite.UpdateOrder = 3;
-            levelNrSprite.DrawOrder = 5;
+            levelNrSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            levelNrSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
 
             getReadySprite = new ScreenSprite(game);
             getReadySprite.ScreenPosition = new Vector2(160f, 296f);
             getReadySprite.Dimensions = new int[] { 160, 32 };
             getReadySprite.SourceRect = new Rectangle(864, 384, 160, 32);
             getReadySprite.TintColor = Color.White;
-            getReadySprite.UpdateOrder = 3;
-            getReadySprite.DrawOrder = 5;
+            getReadySprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            getReadySprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
             // Visible from the start so the banner shows before the first blink update.
             getReadySprite.Visible = true;
 
@@ -153,8 +153,8 @@ namespace IxteRen
             wellDoneSprite.Dimensions = new int[] { 160, 32 };
             wellDoneSprite.SourceRect = new Rectangle(864, 416, 160, 32);
             wellDoneSprite.TintColor = Color.White;
-            wellDoneSprite.UpdateOrder = 3;
-            wellDoneSprite.DrawOrder = 5;
+            wellDoneSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            wellDoneSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.UI;
             wellDoneSprite.Visible = false;
         }
 

@@ -44,8 +44,8 @@ namespace IxteRen
                 explosionPuffSprites[i].Dimensions = new int[] { 48, 48};
                 explosionPuffSprites[i].SourceRect = new Rectangle(offsetX, 688 + offsetY, 48, 48);
                 explosionPuffSprites[i].TintColor = Color.White;
-                explosionPuffSprites[i].UpdateOrder = 2;
-                explosionPuffSprites[i].DrawOrder = 3;
+                explosionPuffSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                explosionPuffSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 explosionPuffSprites[i].Visible = false;
             }
         }

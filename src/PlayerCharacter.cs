@@ -143,40 +143,40 @@ namespace IxteRen
             idle_N_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_N_Sprites[0].SourceRect = new Rectangle(0, 128, 48, 48);
             idle_N_Sprites[0].TintColor = Color.White;
-            idle_N_Sprites[0].UpdateOrder = 1;
-            idle_N_Sprites[0].DrawOrder = 3;
+            idle_N_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_N_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_N_Sprites[1] = new MapSprite(game);
             idle_N_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_N_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_N_Sprites[1].SourceRect = new Rectangle(48, 128, 48, 48);
             idle_N_Sprites[1].TintColor = Color.White;
-            idle_N_Sprites[1].UpdateOrder = 1;
-            idle_N_Sprites[1].DrawOrder = 3;
+            idle_N_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_N_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
          
             idle_N_Sprites[2] = new MapSprite(game);
             idle_N_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_N_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_N_Sprites[2].SourceRect = new Rectangle(96, 128, 48, 48);
             idle_N_Sprites[2].TintColor = Color.White;
-            idle_N_Sprites[2].UpdateOrder = 1;
-            idle_N_Sprites[2].DrawOrder = 3;
+            idle_N_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_N_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             idle_N_Sprites[3] = new MapSprite(game);
             idle_N_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_N_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_N_Sprites[3].SourceRect = new Rectangle(144, 128, 48, 48);
             idle_N_Sprites[3].TintColor = Color.White;
-            idle_N_Sprites[3].UpdateOrder = 1;
-            idle_N_Sprites[3].DrawOrder = 3;
+            idle_N_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_N_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             idle_N_Sprites[4] = new MapSprite(game);
             idle_N_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_N_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_N_Sprites[4].SourceRect = new Rectangle(192, 128, 48, 48);
             idle_N_Sprites[4].TintColor = Color.White;
-            idle_N_Sprites[4].UpdateOrder = 1;
-            idle_N_Sprites[4].DrawOrder = 3;
+            idle_N_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_N_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // idle sprite NORTH EAST
             idle_NE_Sprites = new MapSprite[animationFrames];
@@ -186,40 +186,40 @@ namespace IxteRen
             idle_NE_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_NE_Sprites[0].SourceRect = new Rectangle(240, 128, 48, 48);
             idle_NE_Sprites[0].TintColor = Color.White;
-            idle_NE_Sprites[0].UpdateOrder = 1;
-            idle_NE_Sprites[0].DrawOrder = 3;
+            idle_NE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NE_Sprites[1] = new MapSprite(game);
             idle_NE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NE_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_NE_Sprites[1].SourceRect = new Rectangle(288, 128, 48, 48);
             idle_NE_Sprites[1].TintColor = Color.White;
-            idle_NE_Sprites[1].UpdateOrder = 1;
-            idle_NE_Sprites[1].DrawOrder = 3;
+            idle_NE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NE_Sprites[2] = new MapSprite(game);
             idle_NE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NE_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_NE_Sprites[2].SourceRect = new Rectangle(336, 128, 48, 48);
             idle_NE_Sprites[2].TintColor = Color.White;
-            idle_NE_Sprites[2].UpdateOrder = 1;
-            idle_NE_Sprites[2].DrawOrder = 3;
+            idle_NE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NE_Sprites[3] = new MapSprite(game);
             idle_NE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NE_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_NE_Sprites[3].SourceRect = new Rectangle(384, 128, 48, 48);
             idle_NE_Sprites[3].TintColor = Color.White;
-            idle_NE_Sprites[3].UpdateOrder = 1;
-            idle_NE_Sprites[3].DrawOrder = 3;
+            idle_NE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NE_Sprites[4] = new MapSprite(game);
             idle_NE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NE_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_NE_Sprites[4].SourceRect = new Rectangle(432, 128, 48, 48);
             idle_NE_Sprites[4].TintColor = Color.White;
-            idle_NE_Sprites[4].UpdateOrder = 1;
-            idle_NE_Sprites[4].DrawOrder = 3;
+            idle_NE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // idle sprite EAST
             idle_E_Sprites = new MapSprite[animationFrames];
@@ -229,40 +229,40 @@ namespace IxteRen
             idle_E_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_E_Sprites[0].SourceRect = new Rectangle(0, 176, 48, 48);
             idle_E_Sprites[0].TintColor = Color.White;
-            idle_E_Sprites[0].UpdateOrder = 1;
-            idle_E_Sprites[0].DrawOrder = 3;
+            idle_E_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_E_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_E_Sprites[1] = new MapSprite(game);
             idle_E_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_E_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_E_Sprites[1].SourceRect = new Rectangle(48, 176, 48, 48);
             idle_E_Sprites[1].TintColor = Color.White;
-            idle_E_Sprites[1].UpdateOrder = 1;
-            idle_E_Sprites[1].DrawOrder = 3;
+            idle_E_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_E_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_E_Sprites[2] = new MapSprite(game);
             idle_E_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_E_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_E_Sprites[2].SourceRect = new Rectangle(96, 176, 48, 48);
             idle_E_Sprites[2].TintColor = Color.White;
-            idle_E_Sprites[2].UpdateOrder = 1;
-            idle_E_Sprites[2].DrawOrder = 3;
+            idle_E_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_E_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_E_Sprites[3] = new MapSprite(game);
             idle_E_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_E_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_E_Sprites[3].SourceRect = new Rectangle(144, 176, 48, 48);
             idle_E_Sprites[3].TintColor = Color.White;
-            idle_E_Sprites[3].UpdateOrder = 1;
-            idle_E_Sprites[3].DrawOrder = 3;
+            idle_E_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_E_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_E_Sprites[4] = new MapSprite(game);
             idle_E_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_E_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_E_Sprites[4].SourceRect = new Rectangle(192, 176, 48, 48);
             idle_E_Sprites[4].TintColor = Color.White;
-            idle_E_Sprites[4].UpdateOrder = 1;
-            idle_E_Sprites[4].DrawOrder = 3;
+            idle_E_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_E_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // idle sprite SOUTH EAST
             idle_SE_Sprites = new MapSprite[animationFrames];
@@ -272,40 +272,40 @@ namespace IxteRen
             idle_SE_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_SE_Sprites[0].SourceRect = new Rectangle(240, 176, 48, 48);
             idle_SE_Sprites[0].TintColor = Color.White;
-            idle_SE_Sprites[0].UpdateOrder = 1;
-            idle_SE_Sprites[0].DrawOrder = 3;
+            idle_SE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SE_Sprites[1] = new MapSprite(game);
             idle_SE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SE_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_SE_Sprites[1].SourceRect = new Rectangle(288, 176, 48, 48);
             idle_SE_Sprites[1].TintColor = Color.White;
-            idle_SE_Sprites[1].UpdateOrder = 1;
-            idle_SE_Sprites[1].DrawOrder = 3;
+            idle_SE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SE_Sprites[2] = new MapSprite(game);
             idle_SE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SE_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_SE_Sprites[2].SourceRect = new Rectangle(336, 176, 48, 48);
             idle_SE_Sprites[2].TintColor = Color.White;
-            idle_SE_Sprites[2].UpdateOrder = 1;
-            idle_SE_Sprites[2].DrawOrder = 3;
+            idle_SE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SE_Sprites[3] = new MapSprite(game);
             idle_SE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SE_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_SE_Sprites[3].SourceRect = new Rectangle(384, 176, 48, 48);
             idle_SE_Sprites[3].TintColor = Color.White;
-            idle_SE_Sprites[3].UpdateOrder = 1;
-            idle_SE_Sprites[3].DrawOrder = 3;
+            idle_SE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SE_Sprites[4] = new MapSprite(game);
             idle_SE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SE_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_SE_Sprites[4].SourceRect = new Rectangle(432, 176, 48, 48);
             idle_SE_Sprites[4].TintColor = Color.White;
-            idle_SE_Sprites[4].UpdateOrder = 1;
-            idle_SE_Sprites[4].DrawOrder = 3;
+            idle_SE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // idle sprite SOUTH
             idle_S_Sprites = new MapSprite[animationFrames];
@@ -315,40 +315,40 @@ namespace IxteRen
             idle_S_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_S_Sprites[0].SourceRect = new Rectangle(0, 32, 48, 48);
             idle_S_Sprites[0].TintColor = Color.White;
-            idle_S_Sprites[0].UpdateOrder = 1;
-            idle_S_Sprites[0].DrawOrder = 3;
+            idle_S_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_S_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_S_Sprites[1] = new MapSprite(game);
             idle_S_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_S_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_S_Sprites[1].SourceRect = new Rectangle(48, 32, 48, 48);
             idle_S_Sprites[1].TintColor = Color.White;
-            idle_S_Sprites[1].UpdateOrder = 1;
-            idle_S_Sprites[1].DrawOrder = 3;
+            idle_S_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_S_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_S_Sprites[2] = new MapSprite(game);
             idle_S_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_S_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_S_Sprites[2].SourceRect = new Rectangle(96, 32, 48, 48);
             idle_S_Sprites[2].TintColor = Color.White;
-            idle_S_Sprites[2].UpdateOrder = 1;
-            idle_S_Sprites[2].DrawOrder = 3;
+            idle_S_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_S_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_S_Sprites[3] = new MapSprite(game);
             idle_S_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_S_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_S_Sprites[3].SourceRect = new Rectangle(144, 32, 48, 48);
             idle_S_Sprites[3].TintColor = Color.White;
-            idle_S_Sprites[3].UpdateOrder = 1;
-            idle_S_Sprites[3].DrawOrder = 3;
+            idle_S_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_S_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_S_Sprites[4] = new MapSprite(game);
             idle_S_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_S_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_S_Sprites[4].SourceRect = new Rectangle(192, 32, 48, 48);
             idle_S_Sprites[4].TintColor = Color.White;
-            idle_S_Sprites[4].UpdateOrder = 1;
-            idle_S_Sprites[4].DrawOrder = 3;
+            idle_S_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_S_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // idle sprite SOUTH WEST
             idle_SW_Sprites = new MapSprite[animationFrames];
@@ -358,40 +358,40 @@ namespace IxteRen
             idle_SW_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_SW_Sprites[0].SourceRect = new Rectangle(240, 32, 48, 48);
             idle_SW_Sprites[0].TintColor = Color.White;
-            idle_SW_Sprites[0].UpdateOrder = 1;
-            idle_SW_Sprites[0].DrawOrder = 3;
+            idle_SW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SW_Sprites[1] = new MapSprite(game);
             idle_SW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SW_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_SW_Sprites[1].SourceRect = new Rectangle(288, 32, 48, 48);
             idle_SW_Sprites[1].TintColor = Color.White;
-            idle_SW_Sprites[1].UpdateOrder = 1;
-            idle_SW_Sprites[1].DrawOrder = 3;
+            idle_SW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SW_Sprites[2] = new MapSprite(game);
             idle_SW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SW_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_SW_Sprites[2].SourceRect = new Rectangle(336, 32, 48, 48);
             idle_SW_Sprites[2].TintColor = Color.White;
-            idle_SW_Sprites[2].UpdateOrder = 1;
-            idle_SW_Sprites[2].DrawOrder = 3;
+            idle_SW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SW_Sprites[3] = new MapSprite(game);
             idle_SW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SW_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_SW_Sprites[3].SourceRect = new Rectangle(384, 32, 48, 48);
             idle_SW_Sprites[3].TintColor = Color.White;
-            idle_SW_Sprites[3].UpdateOrder = 1;
-            idle_SW_Sprites[3].DrawOrder = 3;
+            idle_SW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_SW_Sprites[4] = new MapSprite(game);
             idle_SW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_SW_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_SW_Sprites[4].SourceRect = new Rectangle(432, 32, 48, 48);
             idle_SW_Sprites[4].TintColor = Color.White;
-            idle_SW_Sprites[4].UpdateOrder = 1;
-            idle_SW_Sprites[4].DrawOrder = 3;
+            idle_SW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_SW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // idle sprite WEST
             idle_W_Sprites = new MapSprite[animationFrames];
@@ -401,40 +401,40 @@ namespace IxteRen
             idle_W_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_W_Sprites[0].SourceRect = new Rectangle(0, 80, 48, 48);
             idle_W_Sprites[0].TintColor = Color.White;
-            idle_W_Sprites[0].UpdateOrder = 1;
-            idle_W_Sprites[0].DrawOrder = 3;
+            idle_W_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_W_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_W_Sprites[1] = new MapSprite(game);
             idle_W_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_W_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_W_Sprites[1].SourceRect = new Rectangle(48, 80, 48, 48);
             idle_W_Sprites[1].TintColor = Color.White;
-            idle_W_Sprites[1].UpdateOrder = 1;
-            idle_W_Sprites[1].DrawOrder = 3;
+            idle_W_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_W_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_W_Sprites[2] = new MapSprite(game);
             idle_W_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_W_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_W_Sprites[2].SourceRect = new Rectangle(96, 80, 48, 48);
             idle_W_Sprites[2].TintColor = Color.White;
-            idle_W_Sprites[2].UpdateOrder = 1;
-            idle_W_Sprites[2].DrawOrder = 3;
+            idle_W_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_W_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_W_Sprites[3] = new MapSprite(game);
             idle_W_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_W_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_W_Sprites[3].SourceRect = new Rectangle(144, 80, 48, 48);
             idle_W_Sprites[3].TintColor = Color.White;
-            idle_W_Sprites[3].UpdateOrder = 1;
-            idle_W_Sprites[3].DrawOrder = 3;
+            idle_W_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_W_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_W_Sprites[4] = new MapSprite(game);
             idle_W_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_W_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_W_Sprites[4].SourceRect = new Rectangle(192, 80, 48, 48);
             idle_W_Sprites[4].TintColor = Color.White;
-            idle_W_Sprites[4].UpdateOrder = 1;
-            idle_W_Sprites[4].DrawOrder = 3;
+            idle_W_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_W_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // idle sprite NORTH WEST
             idle_NW_Sprites = new MapSprite[animationFrames];
@@ -444,40 +444,40 @@ namespace IxteRen
             idle_NW_Sprites[0].Dimensions = new int[] { 48, 48 };
             idle_NW_Sprites[0].SourceRect = new Rectangle(240, 80, 48, 48);
             idle_NW_Sprites[0].TintColor = Color.White;
-            idle_NW_Sprites[0].UpdateOrder = 1;
-            idle_NW_Sprites[0].DrawOrder = 3;
+            idle_NW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NW_Sprites[1] = new MapSprite(game);
             idle_NW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NW_Sprites[1].Dimensions = new int[] { 48, 48 };
             idle_NW_Sprites[1].SourceRect = new Rectangle(288, 80, 48, 48);
             idle_NW_Sprites[1].TintColor = Color.White;
-            idle_NW_Sprites[1].UpdateOrder = 1;
-            idle_NW_Sprites[1].DrawOrder = 3;
+            idle_NW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NW_Sprites[2] = new MapSprite(game);
             idle_NW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NW_Sprites[2].Dimensions = new int[] { 48, 48 };
             idle_NW_Sprites[2].SourceRect = new Rectangle(336, 80, 48, 48);
             idle_NW_Sprites[2].TintColor = Color.White;
-            idle_NW_Sprites[2].UpdateOrder = 1;
-            idle_NW_Sprites[2].DrawOrder = 3;
+            idle_NW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NW_Sprites[3] = new MapSprite(game);
             idle_NW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NW_Sprites[3].Dimensions = new int[] { 48, 48 };
             idle_NW_Sprites[3].SourceRect = new Rectangle(384, 80, 48, 48);
             idle_NW_Sprites[3].TintColor = Color.White;
-            idle_NW_Sprites[3].UpdateOrder = 1;
-            idle_NW_Sprites[3].DrawOrder = 3;
+            idle_NW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             idle_NW_Sprites[4] = new MapSprite(game);
             idle_NW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             idle_NW_Sprites[4].Dimensions = new int[] { 48, 48 };
             idle_NW_Sprites[4].SourceRect = new Rectangle(432, 80, 48, 48);
             idle_NW_Sprites[4].TintColor = Color.White;
-            idle_NW_Sprites[4].UpdateOrder = 1;
-            idle_NW_Sprites[4].DrawOrder = 3;
+            idle_NW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            idle_NW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             #endregion
 
@@ -495,40 +495,40 @@ namespace IxteRen
             swim_Forward_N_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_N_Sprites[0].SourceRect = new Rectangle(0, 320, 48, 48);
             swim_Forward_N_Sprites[0].TintColor = Color.White;
-            swim_Forward_N_Sprites[0].UpdateOrder = 1;
-            swim_Forward_N_Sprites[0].DrawOrder = 3;
+            swim_Forward_N_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_N_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_N_Sprites[1] = new MapSprite(game);
             swim_Forward_N_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_N_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_N_Sprites[1].SourceRect = new Rectangle(48, 320, 48, 48);
             swim_Forward_N_Sprites[1].TintColor = Color.White;
-            swim_Forward_N_Sprites[1].UpdateOrder = 1;
-            swim_Forward_N_Sprites[1].DrawOrder = 3;
+            swim_Forward_N_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_N_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_N_Sprites[2] = new MapSprite(game);
             swim_Forward_N_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_N_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_N_Sprites[2].SourceRect = new Rectangle(96, 320, 48, 48);
             swim_Forward_N_Sprites[2].TintColor = Color.White;
-            swim_Forward_N_Sprites[2].UpdateOrder = 1;
-            swim_Forward_N_Sprites[2].DrawOrder = 3;
+            swim_Forward_N_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_N_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_N_Sprites[3] = new MapSprite(game);
             swim_Forward_N_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_N_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_N_Sprites[3].SourceRect = new Rectangle(144, 320, 48, 48);
             swim_Forward_N_Sprites[3].TintColor = Color.White;
-            swim_Forward_N_Sprites[3].UpdateOrder = 1;
-            swim_Forward_N_Sprites[3].DrawOrder = 3;
+            swim_Forward_N_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_N_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_N_Sprites[4] = new MapSprite(game);
             swim_Forward_N_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_N_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_N_Sprites[4].SourceRect = new Rectangle(192, 320, 48, 48);
             swim_Forward_N_Sprites[4].TintColor = Color.White;
-            swim_Forward_N_Sprites[4].UpdateOrder = 1;
-            swim_Forward_N_Sprites[4].DrawOrder = 3;
+            swim_Forward_N_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_N_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // forward sprite NORTH EAST
             swim_Forward_NE_Sprites = new MapSprite[animationFrames];
@@ -538,40 +538,40 @@ namespace IxteRen
             swim_Forward_NE_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_NE_Sprites[0].SourceRect = new Rectangle(240, 320, 48, 48);
             swim_Forward_NE_Sprites[0].TintColor = Color.White;
-            swim_Forward_NE_Sprites[0].UpdateOrder = 1;
-            swim_Forward_NE_Sprites[0].DrawOrder = 3;
+            swim_Forward_NE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NE_Sprites[1] = new MapSprite(game);
             swim_Forward_NE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NE_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_NE_Sprites[1].SourceRect = new Rectangle(288, 320, 48, 48);
             swim_Forward_NE_Sprites[1].TintColor = Color.White;
-            swim_Forward_NE_Sprites[1].UpdateOrder = 1;
-            swim_Forward_NE_Sprites[1].DrawOrder = 3;
+            swim_Forward_NE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NE_Sprites[2] = new MapSprite(game);
             swim_Forward_NE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NE_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_NE_Sprites[2].SourceRect = new Rectangle(336, 320, 48, 48);
             swim_Forward_NE_Sprites[2].TintColor = Color.White;
-            swim_Forward_NE_Sprites[2].UpdateOrder = 1;
-            swim_Forward_NE_Sprites[2].DrawOrder = 3;
+            swim_Forward_NE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NE_Sprites[3] = new MapSprite(game);
             swim_Forward_NE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NE_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_NE_Sprites[3].SourceRect = new Rectangle(384, 320, 48, 48);
             swim_Forward_NE_Sprites[3].TintColor = Color.White;
-            swim_Forward_NE_Sprites[3].UpdateOrder = 1;
-            swim_Forward_NE_Sprites[3].DrawOrder = 3;
+            swim_Forward_NE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NE_Sprites[4] = new MapSprite(game);
             swim_Forward_NE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NE_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_NE_Sprites[4].SourceRect = new Rectangle(432, 320, 48, 48);
             swim_Forward_NE_Sprites[4].TintColor = Color.White;
-            swim_Forward_NE_Sprites[4].UpdateOrder = 1;
-            swim_Forward_NE_Sprites[4].DrawOrder = 3;
+            swim_Forward_NE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // forward sprite EAST
             swim_Forward_E_Sprites = new MapSprite[animationFrames];
@@ -581,40 +581,40 @@ namespace IxteRen
             swim_Forward_E_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_E_Sprites[0].SourceRect = new Rectangle(0, 368, 48, 48);
             swim_Forward_E_Sprites[0].TintColor = Color.White;
-            swim_Forward_E_Sprites[0].UpdateOrder = 1;
-            swim_Forward_E_Sprites[0].DrawOrder = 3;
+            swim_Forward_E_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_E_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_E_Sprites[1] = new MapSprite(game);
             swim_Forward_E_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_E_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_E_Sprites[1].SourceRect = new Rectangle(48, 368, 48, 48);
             swim_Forward_E_Sprites[1].TintColor = Color.White;
-            swim_Forward_E_Sprites[1].UpdateOrder = 1;
-            swim_Forward_E_Sprites[1].DrawOrder = 3;
+            swim_Forward_E_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_E_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_E_Sprites[2] = new MapSprite(game);
             swim_Forward_E_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_E_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_E_Sprites[2].SourceRect = new Rectangle(96, 368, 48, 48);
             swim_Forward_E_Sprites[2].TintColor = Color.White;
-            swim_Forward_E_Sprites[2].UpdateOrder = 1;
-            swim_Forward_E_Sprites[2].DrawOrder = 3;
+            swim_Forward_E_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_E_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_E_Sprites[3] = new MapSprite(game);
             swim_Forward_E_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_E_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_E_Sprites[3].SourceRect = new Rectangle(144, 368, 48, 48);
             swim_Forward_E_Sprites[3].TintColor = Color.White;
-            swim_Forward_E_Sprites[3].UpdateOrder = 1;
-            swim_Forward_E_Sprites[3].DrawOrder = 3;
+            swim_Forward_E_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_E_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_E_Sprites[4] = new MapSprite(game);
             swim_Forward_E_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_E_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_E_Sprites[4].SourceRect = new Rectangle(192, 368, 48, 48);
             swim_Forward_E_Sprites[4].TintColor = Color.White;
-            swim_Forward_E_Sprites[4].UpdateOrder = 1;
-            swim_Forward_E_Sprites[4].DrawOrder = 3;
+            swim_Forward_E_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_E_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // forward sprite SOUTH EAST
             swim_Forward_SE_Sprites = new MapSprite[animationFrames];
@@ -624,40 +624,40 @@ namespace IxteRen
             swim_Forward_SE_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_SE_Sprites[0].SourceRect = new Rectangle(240, 368, 48, 48);
             swim_Forward_SE_Sprites[0].TintColor = Color.White;
-            swim_Forward_SE_Sprites[0].UpdateOrder = 1;
-            swim_Forward_SE_Sprites[0].DrawOrder = 3;
+            swim_Forward_SE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SE_Sprites[1] = new MapSprite(game);
             swim_Forward_SE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SE_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_SE_Sprites[1].SourceRect = new Rectangle(288, 368, 48, 48);
             swim_Forward_SE_Sprites[1].TintColor = Color.White;
-            swim_Forward_SE_Sprites[1].UpdateOrder = 1;
-            swim_Forward_SE_Sprites[1].DrawOrder = 3;
+            swim_Forward_SE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SE_Sprites[2] = new MapSprite(game);
             swim_Forward_SE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SE_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_SE_Sprites[2].SourceRect = new Rectangle(336, 368, 48, 48);
             swim_Forward_SE_Sprites[2].TintColor = Color.White;
-            swim_Forward_SE_Sprites[2].UpdateOrder = 1;
-            swim_Forward_SE_Sprites[2].DrawOrder = 3;
+            swim_Forward_SE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SE_Sprites[3] = new MapSprite(game);
             swim_Forward_SE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SE_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_SE_Sprites[3].SourceRect = new Rectangle(384, 368, 48, 48);
             swim_Forward_SE_Sprites[3].TintColor = Color.White;
-            swim_Forward_SE_Sprites[3].UpdateOrder = 1;
-            swim_Forward_SE_Sprites[3].DrawOrder = 3;
+            swim_Forward_SE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SE_Sprites[4] = new MapSprite(game);
             swim_Forward_SE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SE_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_SE_Sprites[4].SourceRect = new Rectangle(432, 368, 48, 48);
             swim_Forward_SE_Sprites[4].TintColor = Color.White;
-            swim_Forward_SE_Sprites[4].UpdateOrder = 1;
-            swim_Forward_SE_Sprites[4].DrawOrder = 3;
+            swim_Forward_SE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // forward sprite SOUTH
             swim_Forward_S_Sprites = new MapSprite[animationFrames];
@@ -667,40 +667,40 @@ namespace IxteRen
             swim_Forward_S_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_S_Sprites[0].SourceRect = new Rectangle(0, 224, 48, 48);
             swim_Forward_S_Sprites[0].TintColor = Color.White;
-            swim_Forward_S_Sprites[0].UpdateOrder = 1;
-            swim_Forward_S_Sprites[0].DrawOrder = 3;
+            swim_Forward_S_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_S_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_S_Sprites[1] = new MapSprite(game);
             swim_Forward_S_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_S_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_S_Sprites[1].SourceRect = new Rectangle(48, 224, 48, 48);
             swim_Forward_S_Sprites[1].TintColor = Color.White;
-            swim_Forward_S_Sprites[1].UpdateOrder = 1;
-            swim_Forward_S_Sprites[1].DrawOrder = 3;
+            swim_Forward_S_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_S_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_S_Sprites[2] = new MapSprite(game);
             swim_Forward_S_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_S_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_S_Sprites[2].SourceRect = new Rectangle(96, 224, 48, 48);
             swim_Forward_S_Sprites[2].TintColor = Color.White;
-            swim_Forward_S_Sprites[2].UpdateOrder = 1;
-            swim_Forward_S_Sprites[2].DrawOrder = 3;
+            swim_Forward_S_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_S_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_S_Sprites[3] = new MapSprite(game);
             swim_Forward_S_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_S_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_S_Sprites[3].SourceRect = new Rectangle(144, 224, 48, 48);
             swim_Forward_S_Sprites[3].TintColor = Color.White;
-            swim_Forward_S_Sprites[3].UpdateOrder = 1;
-            swim_Forward_S_Sprites[3].DrawOrder = 3;
+            swim_Forward_S_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_S_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_S_Sprites[4] = new MapSprite(game);
             swim_Forward_S_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_S_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_S_Sprites[4].SourceRect = new Rectangle(192, 224, 48, 48);
             swim_Forward_S_Sprites[4].TintColor = Color.White;
-            swim_Forward_S_Sprites[4].UpdateOrder = 1;
-            swim_Forward_S_Sprites[4].DrawOrder = 3;
+            swim_Forward_S_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_S_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             // forward sprite SOUTH WEST
             swim_Forward_SW_Sprites = new MapSprite[animationFrames];
@@ -710,40 +710,40 @@ namespace IxteRen
             swim_Forward_SW_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_SW_Sprites[0].SourceRect = new Rectangle(240, 224, 48, 48);
             swim_Forward_SW_Sprites[0].TintColor = Color.White;
-            swim_Forward_SW_Sprites[0].UpdateOrder = 1;
-            swim_Forward_SW_Sprites[0].DrawOrder = 3;
+            swim_Forward_SW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SW_Sprites[1] = new MapSprite(game);
             swim_Forward_SW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SW_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_SW_Sprites[1].SourceRect = new Rectangle(288, 224, 48, 48);
             swim_Forward_SW_Sprites[1].TintColor = Color.White;
-            swim_Forward_SW_Sprites[1].UpdateOrder = 1;
-            swim_Forward_SW_Sprites[1].DrawOrder = 3;
+            swim_Forward_SW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SW_Sprites[2] = new MapSprite(game);
             swim_Forward_SW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SW_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_SW_Sprites[2].SourceRect = new Rectangle(336, 224, 48, 48);
             swim_Forward_SW_Sprites[2].TintColor = Color.White;
-            swim_Forward_SW_Sprites[2].UpdateOrder = 1;
-            swim_Forward_SW_Sprites[2].DrawOrder = 3;
+            swim_Forward_SW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SW_Sprites[3] = new MapSprite(game);
             swim_Forward_SW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SW_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_SW_Sprites[3].SourceRect = new Rectangle(384, 224, 48, 48);
             swim_Forward_SW_Sprites[3].TintColor = Color.White;
-            swim_Forward_SW_Sprites[3].UpdateOrder = 1;
-            swim_Forward_SW_Sprites[3].DrawOrder = 3;
+            swim_Forward_SW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_SW_Sprites[4] = new MapSprite(game);
             swim_Forward_SW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_SW_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_SW_Sprites[4].SourceRect = new Rectangle(432, 224, 48, 48);
             swim_Forward_SW_Sprites[4].TintColor = Color.White;
-            swim_Forward_SW_Sprites[4].UpdateOrder = 1;
-            swim_Forward_SW_Sprites[4].DrawOrder = 3;
+            swim_Forward_SW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_SW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // forward sprite WEST
             swim_Forward_W_Sprites = new MapSprite[animationFrames];
@@ -753,40 +753,40 @@ namespace IxteRen
             swim_Forward_W_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_W_Sprites[0].SourceRect = new Rectangle(0, 272, 48, 48);
             swim_Forward_W_Sprites[0].TintColor = Color.White;
-            swim_Forward_W_Sprites[0].UpdateOrder = 1;
-            swim_Forward_W_Sprites[0].DrawOrder = 3;
+            swim_Forward_W_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_W_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_W_Sprites[1] = new MapSprite(game);
             swim_Forward_W_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_W_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_W_Sprites[1].SourceRect = new Rectangle(48, 272, 48, 48);
             swim_Forward_W_Sprites[1].TintColor = Color.White;
-            swim_Forward_W_Sprites[1].UpdateOrder = 1;
-            swim_Forward_W_Sprites[1].DrawOrder = 3;
+            swim_Forward_W_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_W_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_W_Sprites[2] = new MapSprite(game);
             swim_Forward_W_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_W_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_W_Sprites[2].SourceRect = new Rectangle(96, 272, 48, 48);
             swim_Forward_W_Sprites[2].TintColor = Color.White;
-            swim_Forward_W_Sprites[2].UpdateOrder = 1;
-            swim_Forward_W_Sprites[2].DrawOrder = 3;
+            swim_Forward_W_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_W_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_W_Sprites[3] = new MapSprite(game);
             swim_Forward_W_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_W_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_W_Sprites[3].SourceRect = new Rectangle(144, 272, 48, 48);
             swim_Forward_W_Sprites[3].TintColor = Color.White;
-            swim_Forward_W_Sprites[3].UpdateOrder = 1;
-            swim_Forward_W_Sprites[3].DrawOrder = 3;
+            swim_Forward_W_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_W_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_W_Sprites[4] = new MapSprite(game);
             swim_Forward_W_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_W_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_W_Sprites[4].SourceRect = new Rectangle(192, 272, 48, 48);
             swim_Forward_W_Sprites[4].TintColor = Color.White;
-            swim_Forward_W_Sprites[4].UpdateOrder = 1;
-            swim_Forward_W_Sprites[4].DrawOrder = 3;
+            swim_Forward_W_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_W_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // forward sprite NORTH WEST
             swim_Forward_NW_Sprites = new MapSprite[animationFrames];
@@ -796,40 +796,40 @@ namespace IxteRen
             swim_Forward_NW_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Forward_NW_Sprites[0].SourceRect = new Rectangle(240, 272, 48, 48);
             swim_Forward_NW_Sprites[0].TintColor = Color.White;
-            swim_Forward_NW_Sprites[0].UpdateOrder = 1;
-            swim_Forward_NW_Sprites[0].DrawOrder = 3;
+            swim_Forward_NW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NW_Sprites[1] = new MapSprite(game);
             swim_Forward_NW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NW_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Forward_NW_Sprites[1].SourceRect = new Rectangle(288, 272, 48, 48);
             swim_Forward_NW_Sprites[1].TintColor = Color.White;
-            swim_Forward_NW_Sprites[1].UpdateOrder = 1;
-            swim_Forward_NW_Sprites[1].DrawOrder = 3;
+            swim_Forward_NW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NW_Sprites[2] = new MapSprite(game);
             swim_Forward_NW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NW_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Forward_NW_Sprites[2].SourceRect = new Rectangle(336, 272, 48, 48);
             swim_Forward_NW_Sprites[2].TintColor = Color.White;
-            swim_Forward_NW_Sprites[2].UpdateOrder = 1;
-            swim_Forward_NW_Sprites[2].DrawOrder = 3;
+            swim_Forward_NW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NW_Sprites[3] = new MapSprite(game);
             swim_Forward_NW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NW_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Forward_NW_Sprites[3].SourceRect = new Rectangle(384, 272, 48, 48);
             swim_Forward_NW_Sprites[3].TintColor = Color.White;
-            swim_Forward_NW_Sprites[3].UpdateOrder = 1;
-            swim_Forward_NW_Sprites[3].DrawOrder = 3;
+            swim_Forward_NW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Forward_NW_Sprites[4] = new MapSprite(game);
             swim_Forward_NW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Forward_NW_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Forward_NW_Sprites[4].SourceRect = new Rectangle(432, 272, 48, 48);
             swim_Forward_NW_Sprites[4].TintColor = Color.White;
-            swim_Forward_NW_Sprites[4].UpdateOrder = 1;
-            swim_Forward_NW_Sprites[4].DrawOrder = 3;
+            swim_Forward_NW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Forward_NW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             #endregion
 
         }
@@ -846,40 +846,40 @@ namespace IxteRen
             swim_Backwards_N_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_N_Sprites[0].SourceRect = new Rectangle(0, 512, 48, 48);
             swim_Backwards_N_Sprites[0].TintColor = Color.White;
-            swim_Backwards_N_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_N_Sprites[0].DrawOrder = 3;
+            swim_Backwards_N_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_N_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_N_Sprites[1] = new MapSprite(game);
             swim_Backwards_N_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_N_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_N_Sprites[1].SourceRect = new Rectangle(48, 512, 48, 48);
             swim_Backwards_N_Sprites[1].TintColor = Color.White;
-            swim_Backwards_N_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_N_Sprites[1].DrawOrder = 3;
+            swim_Backwards_N_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_N_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_N_Sprites[2] = new MapSprite(game);
             swim_Backwards_N_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_N_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_N_Sprites[2].SourceRect = new Rectangle(96, 512, 48, 48);
             swim_Backwards_N_Sprites[2].TintColor = Color.White;
-            swim_Backwards_N_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_N_Sprites[2].DrawOrder = 3;
+            swim_Backwards_N_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_N_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_N_Sprites[3] = new MapSprite(game);
             swim_Backwards_N_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_N_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_N_Sprites[3].SourceRect = new Rectangle(144, 512, 48, 48);
             swim_Backwards_N_Sprites[3].TintColor = Color.White;
-            swim_Backwards_N_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_N_Sprites[3].DrawOrder = 3;
+            swim_Backwards_N_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_N_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_N_Sprites[4] = new MapSprite(game);
             swim_Backwards_N_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_N_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_N_Sprites[4].SourceRect = new Rectangle(192, 512, 48, 48);
             swim_Backwards_N_Sprites[4].TintColor = Color.White;
-            swim_Backwards_N_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_N_Sprites[4].DrawOrder = 3;
+            swim_Backwards_N_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_N_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite NORTH EAST
             swim_Backwards_NE_Sprites = new MapSprite[animationFrames];
@@ -889,40 +889,40 @@ namespace IxteRen
             swim_Backwards_NE_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NE_Sprites[0].SourceRect = new Rectangle(240, 512, 48, 48);
             swim_Backwards_NE_Sprites[0].TintColor = Color.White;
-            swim_Backwards_NE_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_NE_Sprites[0].DrawOrder = 3;
+            swim_Backwards_NE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NE_Sprites[1] = new MapSprite(game);
             swim_Backwards_NE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NE_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NE_Sprites[1].SourceRect = new Rectangle(288, 512, 48, 48);
             swim_Backwards_NE_Sprites[1].TintColor = Color.White;
-            swim_Backwards_NE_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_NE_Sprites[1].DrawOrder = 3;
+            swim_Backwards_NE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NE_Sprites[2] = new MapSprite(game);
             swim_Backwards_NE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NE_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NE_Sprites[2].SourceRect = new Rectangle(336, 512, 48, 48);
             swim_Backwards_NE_Sprites[2].TintColor = Color.White;
-            swim_Backwards_NE_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_NE_Sprites[2].DrawOrder = 3;
+            swim_Backwards_NE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NE_Sprites[3] = new MapSprite(game);
             swim_Backwards_NE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NE_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NE_Sprites[3].SourceRect = new Rectangle(384, 512, 48, 48);
             swim_Backwards_NE_Sprites[3].TintColor = Color.White;
-            swim_Backwards_NE_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_NE_Sprites[3].DrawOrder = 3;
+            swim_Backwards_NE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NE_Sprites[4] = new MapSprite(game);
             swim_Backwards_NE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NE_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NE_Sprites[4].SourceRect = new Rectangle(432, 512, 48, 48);
             swim_Backwards_NE_Sprites[4].TintColor = Color.White;
-            swim_Backwards_NE_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_NE_Sprites[4].DrawOrder = 3;
+            swim_Backwards_NE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite EAST
             swim_Backwards_E_Sprites = new MapSprite[animationFrames];
@@ -932,40 +932,40 @@ namespace IxteRen
             swim_Backwards_E_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_E_Sprites[0].SourceRect = new Rectangle(0, 560, 48, 48);
             swim_Backwards_E_Sprites[0].TintColor = Color.White;
-            swim_Backwards_E_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_E_Sprites[0].DrawOrder = 3;
+            swim_Backwards_E_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_E_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_E_Sprites[1] = new MapSprite(game);
             swim_Backwards_E_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_E_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_E_Sprites[1].SourceRect = new Rectangle(48, 560, 48, 48);
             swim_Backwards_E_Sprites[1].TintColor = Color.White;
-            swim_Backwards_E_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_E_Sprites[1].DrawOrder = 3;
+            swim_Backwards_E_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_E_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_E_Sprites[2] = new MapSprite(game);
             swim_Backwards_E_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_E_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_E_Sprites[2].SourceRect = new Rectangle(96, 560, 48, 48);
             swim_Backwards_E_Sprites[2].TintColor = Color.White;
-            swim_Backwards_E_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_E_Sprites[2].DrawOrder = 3;
+            swim_Backwards_E_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_E_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_E_Sprites[3] = new MapSprite(game);
             swim_Backwards_E_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_E_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_E_Sprites[3].SourceRect = new Rectangle(144, 560, 48, 48);
             swim_Backwards_E_Sprites[3].TintColor = Color.White;
-            swim_Backwards_E_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_E_Sprites[3].DrawOrder = 3;
+            swim_Backwards_E_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_E_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_E_Sprites[4] = new MapSprite(game);
             swim_Backwards_E_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_E_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_E_Sprites[4].SourceRect = new Rectangle(192, 560, 48, 48);
             swim_Backwards_E_Sprites[4].TintColor = Color.White;
-            swim_Backwards_E_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_E_Sprites[4].DrawOrder = 3;
+            swim_Backwards_E_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_E_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite SOUTH EAST
             swim_Backwards_SE_Sprites = new MapSprite[animationFrames];
@@ -975,40 +975,40 @@ namespace IxteRen
             swim_Backwards_SE_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SE_Sprites[0].SourceRect = new Rectangle(240, 560, 48, 48);
             swim_Backwards_SE_Sprites[0].TintColor = Color.White;
-            swim_Backwards_SE_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_SE_Sprites[0].DrawOrder = 3;
+            swim_Backwards_SE_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SE_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SE_Sprites[1] = new MapSprite(game);
             swim_Backwards_SE_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SE_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SE_Sprites[1].SourceRect = new Rectangle(288, 560, 48, 48);
             swim_Backwards_SE_Sprites[1].TintColor = Color.White;
-            swim_Backwards_SE_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_SE_Sprites[1].DrawOrder = 3;
+            swim_Backwards_SE_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SE_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SE_Sprites[2] = new MapSprite(game);
             swim_Backwards_SE_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SE_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SE_Sprites[2].SourceRect = new Rectangle(336, 560, 48, 48);
             swim_Backwards_SE_Sprites[2].TintColor = Color.White;
-            swim_Backwards_SE_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_SE_Sprites[2].DrawOrder = 3;
+            swim_Backwards_SE_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SE_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SE_Sprites[3] = new MapSprite(game);
             swim_Backwards_SE_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SE_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SE_Sprites[3].SourceRect = new Rectangle(384, 560, 48, 48);
             swim_Backwards_SE_Sprites[3].TintColor = Color.White;
-            swim_Backwards_SE_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_SE_Sprites[3].DrawOrder = 3;
+            swim_Backwards_SE_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SE_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SE_Sprites[4] = new MapSprite(game);
             swim_Backwards_SE_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SE_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SE_Sprites[4].SourceRect = new Rectangle(432, 560, 48, 48);
             swim_Backwards_SE_Sprites[4].TintColor = Color.White;
-            swim_Backwards_SE_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_SE_Sprites[4].DrawOrder = 3;
+            swim_Backwards_SE_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SE_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite SOUTH
             swim_Backwards_S_Sprites = new MapSprite[animationFrames];
@@ -1018,40 +1018,40 @@ namespace IxteRen
             swim_Backwards_S_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_S_Sprites[0].SourceRect = new Rectangle(0, 416, 48, 48);
             swim_Backwards_S_Sprites[0].TintColor = Color.White;
-            swim_Backwards_S_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_S_Sprites[0].DrawOrder = 3;
+            swim_Backwards_S_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_S_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_S_Sprites[1] = new MapSprite(game);
             swim_Backwards_S_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_S_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_S_Sprites[1].SourceRect = new Rectangle(48, 416, 48, 48);
             swim_Backwards_S_Sprites[1].TintColor = Color.White;
-            swim_Backwards_S_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_S_Sprites[1].DrawOrder = 3;
+            swim_Backwards_S_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_S_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_S_Sprites[2] = new MapSprite(game);
             swim_Backwards_S_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_S_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_S_Sprites[2].SourceRect = new Rectangle(96, 416, 48, 48);
             swim_Backwards_S_Sprites[2].TintColor = Color.White;
-            swim_Backwards_S_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_S_Sprites[2].DrawOrder = 3;
+            swim_Backwards_S_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_S_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_S_Sprites[3] = new MapSprite(game);
             swim_Backwards_S_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_S_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_S_Sprites[3].SourceRect = new Rectangle(144, 416, 48, 48);
             swim_Backwards_S_Sprites[3].TintColor = Color.White;
-            swim_Backwards_S_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_S_Sprites[3].DrawOrder = 3;
+            swim_Backwards_S_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_S_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_S_Sprites[4] = new MapSprite(game);
             swim_Backwards_S_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_S_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_S_Sprites[4].SourceRect = new Rectangle(192, 416, 48, 48);
             swim_Backwards_S_Sprites[4].TintColor = Color.White;
-            swim_Backwards_S_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_S_Sprites[4].DrawOrder = 3;
+            swim_Backwards_S_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_S_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite SOUTH WEST
             swim_Backwards_SW_Sprites = new MapSprite[animationFrames];
@@ -1061,40 +1061,40 @@ namespace IxteRen
             swim_Backwards_SW_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SW_Sprites[0].SourceRect = new Rectangle(240, 416, 48, 48);
             swim_Backwards_SW_Sprites[0].TintColor = Color.White;
-            swim_Backwards_SW_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_SW_Sprites[0].DrawOrder = 3;
+            swim_Backwards_SW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SW_Sprites[1] = new MapSprite(game);
             swim_Backwards_SW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SW_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SW_Sprites[1].SourceRect = new Rectangle(288, 416, 48, 48);
             swim_Backwards_SW_Sprites[1].TintColor = Color.White;
-            swim_Backwards_SW_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_SW_Sprites[1].DrawOrder = 3;
+            swim_Backwards_SW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SW_Sprites[2] = new MapSprite(game);
             swim_Backwards_SW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SW_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SW_Sprites[2].SourceRect = new Rectangle(336, 416, 48, 48);
             swim_Backwards_SW_Sprites[2].TintColor = Color.White;
-            swim_Backwards_SW_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_SW_Sprites[2].DrawOrder = 3;
+            swim_Backwards_SW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SW_Sprites[3] = new MapSprite(game);
             swim_Backwards_SW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SW_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SW_Sprites[3].SourceRect = new Rectangle(384, 416, 48, 48);
             swim_Backwards_SW_Sprites[3].TintColor = Color.White;
-            swim_Backwards_SW_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_SW_Sprites[3].DrawOrder = 3;
+            swim_Backwards_SW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_SW_Sprites[4] = new MapSprite(game);
             swim_Backwards_SW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_SW_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_SW_Sprites[4].SourceRect = new Rectangle(432, 416, 48, 48);
             swim_Backwards_SW_Sprites[4].TintColor = Color.White;
-            swim_Backwards_SW_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_SW_Sprites[4].DrawOrder = 3;
+            swim_Backwards_SW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_SW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite WEST
             swim_Backwards_W_Sprites = new MapSprite[animationFrames];
@@ -1104,40 +1104,40 @@ namespace IxteRen
             swim_Backwards_W_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_W_Sprites[0].SourceRect = new Rectangle(0, 464, 48, 48);
             swim_Backwards_W_Sprites[0].TintColor = Color.White;
-            swim_Backwards_W_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_W_Sprites[0].DrawOrder = 3;
+            swim_Backwards_W_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_W_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_W_Sprites[1] = new MapSprite(game);
             swim_Backwards_W_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_W_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_W_Sprites[1].SourceRect = new Rectangle(48, 464, 48, 48);
             swim_Backwards_W_Sprites[1].TintColor = Color.White;
-            swim_Backwards_W_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_W_Sprites[1].DrawOrder = 3;
+            swim_Backwards_W_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_W_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_W_Sprites[2] = new MapSprite(game);
             swim_Backwards_W_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_W_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_W_Sprites[2].SourceRect = new Rectangle(96, 464, 48, 48);
             swim_Backwards_W_Sprites[2].TintColor = Color.White;
-            swim_Backwards_W_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_W_Sprites[2].DrawOrder = 3;
+            swim_Backwards_W_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_W_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_W_Sprites[3] = new MapSprite(game);
             swim_Backwards_W_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_W_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_W_Sprites[3].SourceRect = new Rectangle(144, 464, 48, 48);
             swim_Backwards_W_Sprites[3].TintColor = Color.White;
-            swim_Backwards_W_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_W_Sprites[3].DrawOrder = 3;
+            swim_Backwards_W_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_W_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_W_Sprites[4] = new MapSprite(game);
             swim_Backwards_W_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_W_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_W_Sprites[4].SourceRect = new Rectangle(192, 464, 48, 48);
             swim_Backwards_W_Sprites[4].TintColor = Color.White;
-            swim_Backwards_W_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_W_Sprites[4].DrawOrder = 3;
+            swim_Backwards_W_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_W_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
 
             // backwards sprite NORTH WEST
             swim_Backwards_NW_Sprites = new MapSprite[animationFrames];
@@ -1147,40 +1147,40 @@ namespace IxteRen
             swim_Backwards_NW_Sprites[0].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NW_Sprites[0].SourceRect = new Rectangle(240, 464, 48, 48);
             swim_Backwards_NW_Sprites[0].TintColor = Color.White;
-            swim_Backwards_NW_Sprites[0].UpdateOrder = 1;
-            swim_Backwards_NW_Sprites[0].DrawOrder = 3;
+            swim_Backwards_NW_Sprites[0].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NW_Sprites[0].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NW_Sprites[1] = new MapSprite(game);
             swim_Backwards_NW_Sprites[1].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NW_Sprites[1].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NW_Sprites[1].SourceRect = new Rectangle(288, 464, 48, 48);
             swim_Backwards_NW_Sprites[1].TintColor = Color.White;
-            swim_Backwards_NW_Sprites[1].UpdateOrder = 1;
-            swim_Backwards_NW_Sprites[1].DrawOrder = 3;
+            swim_Backwards_NW_Sprites[1].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NW_Sprites[1].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NW_Sprites[2] = new MapSprite(game);
             swim_Backwards_NW_Sprites[2].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NW_Sprites[2].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NW_Sprites[2].SourceRect = new Rectangle(336, 464, 48, 48);
             swim_Backwards_NW_Sprites[2].TintColor = Color.White;
-            swim_Backwards_NW_Sprites[2].UpdateOrder = 1;
-            swim_Backwards_NW_Sprites[2].DrawOrder = 3;
+            swim_Backwards_NW_Sprites[2].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NW_Sprites[2].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NW_Sprites[3] = new MapSprite(game);
             swim_Backwards_NW_Sprites[3].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NW_Sprites[3].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NW_Sprites[3].SourceRect = new Rectangle(384, 464, 48, 48);
             swim_Backwards_NW_Sprites[3].TintColor = Color.White;
-            swim_Backwards_NW_Sprites[3].UpdateOrder = 1;
-            swim_Backwards_NW_Sprites[3].DrawOrder = 3;
+            swim_Backwards_NW_Sprites[3].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NW_Sprites[3].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             
             swim_Backwards_NW_Sprites[4] = new MapSprite(game);
             swim_Backwards_NW_Sprites[4].MapPosition = new Vector2(MapPosition.X, MapPosition.Y);
             swim_Backwards_NW_Sprites[4].Dimensions = new int[] { 48, 48 };
             swim_Backwards_NW_Sprites[4].SourceRect = new Rectangle(432, 464, 48, 48);
             swim_Backwards_NW_Sprites[4].TintColor = Color.White;
-            swim_Backwards_NW_Sprites[4].UpdateOrder = 1;
-            swim_Backwards_NW_Sprites[4].DrawOrder = 3;
+            swim_Backwards_NW_Sprites[4].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Primary;
+            swim_Backwards_NW_Sprites[4].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             #endregion
         }
         #endregion

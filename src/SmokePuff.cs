@@ -43,8 +43,8 @@ namespace IxteRen {
                 this.smokePuffSprites[i].TintColor = Microsoft.Xna.Framework.Color.White;
                 // Update and draw order are fixed so the frames update and draw in a consistent
                 // place relative to other map components.
-                this.smokePuffSprites[i].UpdateOrder = 2;
-                this.smokePuffSprites[i].DrawOrder = 3;
+                this.smokePuffSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                this.smokePuffSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 this.smokePuffSprites[i].Visible = false;
             }
         }

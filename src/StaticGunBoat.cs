@@ -55,8 +55,8 @@ namespace IxteRen
                 // y 928.
                 bodySprites[i].SourceRect = new Rectangle((i * 48), 880, 48, 48);
                 bodySprites[i].TintColor = Color.White;
-                bodySprites[i].UpdateOrder = 2;
-                bodySprites[i].DrawOrder = 3;
+                bodySprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                bodySprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
                 bodySprites[i].Visible = false;
             }
             turretSprites = new MapSprite[maxAnimationFrames];
@@ -67,9 +67,9 @@ namespace IxteRen
                 turretSprites[i].Dimensions = new int[] { 48, 48 };
                 turretSprites[i].SourceRect = new Rectangle((i * 48), 928, 48, 48);
                 turretSprites[i].TintColor = Color.White;
-                turretSprites[i].UpdateOrder = 2;
-                // Turret draws above the body (DrawOrder 4 vs 3).
-                turretSprites[i].DrawOrder = 4;
+                turretSprites[i].UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+                // Turret draws above the body (SpritesTop vs SpritesBottom).
+                turretSprites[i].DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesTop;
                 turretSprites[i].Visible = false;
             }
             

@@ -39,14 +39,14 @@ namespace IxteRen
             BgLayer.LoadTileMapLayer(bgLayerFilename);
             // Both layers share one update order; only the draw order sets which one is drawn
             // first.
-            BgLayer.UpdateOrder = 3;
-            BgLayer.DrawOrder = 1;
+            BgLayer.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            BgLayer.DrawOrder = (int)ResistJamGame.DrawOrderEnum.BgTiles;
 
             FgLayer = new TileMapLayer(game, game.LayerWidth, game.LayerHeight, game.TileWidthPixels, game.TileHeightPixels);
             FgLayer.LoadTileMapLayer(fgLayerFilename);
-            FgLayer.UpdateOrder = 3;
-            // Draw order 2 puts the foreground over the background layer, which has draw order 1.
-            FgLayer.DrawOrder = 2;
+            FgLayer.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Tertiary;
+            // FgTiles puts the foreground over the background layer, which draws as BgTiles.
+            FgLayer.DrawOrder = (int)ResistJamGame.DrawOrderEnum.FgTiles;
         }
 
         public void Startup()

@@ -31,8 +31,8 @@ namespace IxteRen {
             this.unitSprite.Dimensions = new int[] { 41, 22 };
             this.unitSprite.SourceRect = new Rectangle(480, 32, 41, 22);
             this.unitSprite.TintColor = Color.White;
-            this.unitSprite.UpdateOrder = 2;
-            this.unitSprite.DrawOrder = 3;
+            this.unitSprite.UpdateOrder = (int)ResistJamGame.UpdateOrderEnum.Secondary;
+            this.unitSprite.DrawOrder = (int)ResistJamGame.DrawOrderEnum.SpritesBottom;
             this.unitSprite.Visible = false;
 
         }
