@@ -134,7 +134,7 @@ namespace IxteRen {
             Vector2 difference = this.game.PlayerCharacter.MapPosition - this.MapPosition;
             // The aim vector gets random jitter; the unjittered difference is kept for picking
             // headings and moving.
-            Vector2 difference2 = difference;
+            Vector2 jitteredDifference = difference;
 
 
             // A fresh Random each call is seeded from the clock, so calls close together can give
@@ -142,12 +142,12 @@ namespace IxteRen {
             Random gen = new Random();
             // Jitter is up to ±48 pixels horizontally and ±24 vertically.
             Vector2 randomVector = new Vector2((float)((gen.NextDouble() - 0.5) * 32 * 3), (float)((gen.NextDouble() - 0.5) * 32 * 1.5));
-            difference2 += randomVector;
+            jitteredDifference += randomVector;
      
 
             // Range uses the jittered distance, so a player near 240 pixels can drift in and out
             // of range between calls.
-            float playerDistance = difference2.Length();
+            float playerDistance = jitteredDifference.Length();
 
             if (playerDistance <= 240) {
 
@@ -176,10 +176,10 @@ namespace IxteRen {
                 
                 if (this.shotIntervalCounter > 0) { this.shotIntervalCounter--; } else {
                     this.shotIntervalCounter = this.shotInterval;
-                    difference2.Normalize();
+                    jitteredDifference.Normalize();
                     // Shots start 24 pixels out along the aim, half the 48-pixel sprite. Speed
                     // rises 8 per level, e.g. level 3 gives 96 + 24 = 120.
-                    this.game.EnemyShotManager.AddEnemyShot(this.MapPosition + 24.0f * difference2, difference2, 96.0f + this.game.CurrentLevel * 8, 96);
+                    this.game.EnemyShotManager.AddEnemyShot(this.MapPosition + 24.0f * jitteredDifference, jitteredDifference, 96.0f + this.game.CurrentLevel * 8, 96);
                     this.game.Shoot6.Play();
                 }
             }

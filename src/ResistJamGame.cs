@@ -154,7 +154,7 @@ namespace IxteRen
         public int CurrentLevel;
         public int MaxLevel = 3;
         public GameMode CurrentGameMode;
-        private float scrollSpeedPerFrameY = 48; // in pixels per second
+        private float scrollSpeedPerSecY = 48; // in pixels per second
         public bool IngameLevelGameOverRequested = false;
         public bool IngameNextLevelRequested = false;
         public float CigarettePackPercent = 100;
@@ -803,7 +803,7 @@ namespace IxteRen
                 if (EnableScrollingY == true)
                 {
                     // Scroll the map
-                    MapCenterPixels.Y += (scrollSpeedPerFrameY * ((float)gameTime.ElapsedGameTime.TotalSeconds));
+                    MapCenterPixels.Y += (scrollSpeedPerSecY * ((float)gameTime.ElapsedGameTime.TotalSeconds));
                 }
 
                 // Bump the map back if it has exceeded the limits
