@@ -137,8 +137,8 @@ namespace IxteRen {
             Vector2 jitteredDifference = difference;
 
 
-            // A fresh Random each call is seeded from the clock, so calls close together can give
-            // the same jitter.
+            // A fresh Random is made on each call. On .NET each one gets its own random seed, so
+            // calls close together still give different jitter.
             Random gen = new Random();
             // Jitter is up to ±48 pixels horizontally and ±24 vertically.
             Vector2 randomVector = new Vector2((float)((gen.NextDouble() - 0.5) * 32 * 3), (float)((gen.NextDouble() - 0.5) * 32 * 1.5));
